@@ -127,9 +127,7 @@ namespace Clouds
         {
             
 
-            GamePadState gamePad = GamePad.GetState(PlayerIndex.One);
-            GamePadButtons buttons = gamePad.Buttons;
-            if (buttons.Back == ButtonState.Pressed) this.Exit();
+            if (GamePad.GetState(PlayerIndex.One).Buttons.Back == ButtonState.Pressed) this.Exit();
 
             // The keyboard is read once per frame, so every sprite's Update sees the same key
             // state.
